@@ -1,0 +1,465 @@
+namespace OntologyUmkb.Cache
+{
+	using System;
+	using System.Collections.Generic;
+	using UMKBCoreAPI.Common;
+	using UMKBCoreAPI.Interfaces;
+	using UMKBCoreAPI.Models.Api.Requests.Umkb;
+	using UMKBCoreAPI.Models.Api.Responses.Umkb;
+	using OntologyUmkb.Common;
+	using OntologyUmkb.Models.Cache;
+	using OntologyUmkb.Models.Cache.Decorators;
+	using OntologyUmkb.Models.Enums;
+
+	public class OntologyUmkbCacheBuilder
+	{
+		private readonly IUmkbApiInterface _umkbApiInterface;
+
+		public OntologyUmkbCacheBuilder(
+			IUmkbApiInterface umkbApiInterface)
+		{
+			this._umkbApiInterface = umkbApiInterface;
+		}
+
+		/// <summary>
+		/// Fills an empty cache in place; any failed remote call throws and leaves the cache partly
+		/// filled.
+		/// </summary>
+		internal void FillCacheData(
+			OntologyUmkbCacheData cacheData)
+		{
+			// Order matters: instrument links are looked up against the tools loaded first, and
+			// tool data is filled only after all links are attached.
+			this.FillOntologyTools(cacheData);
+			this.FillOntologyToolInstruments(cacheData);
+			this.FillOntologyToolDatas(cacheData);
+		}
+
+		private void FillOntologyTools(
+			OntologyUmkbCacheData cacheData)
+		{
+			// Loads the tool list from library 913; every returned entry becomes an ontology tool.
+			var response = this._umkbApiInterface.Umkb.GetBelList(
+				new RequestGetBelList()
+				{
+					Lib = (ushort)913,
+				});
+
+			if (response.Alert == null)
+			{
+				throw new Exception();
+			}
+
+			// Throws only when both the code is not "200" and the level is not "success"; either
+			// one alone counts as a pass.
+			if (response.Alert.Code != "200"
+				&& response.Alert.Level != "success")
+			{
+				throw new Exception();
+			}
+
+			foreach (var belon in response.Result)
+			{
+				var evaluBelon = new CacheBelon(belon.Lib, belon.Id);
+
+				// Reuses an existing instance from AllBelons so every index shares one object per
+				// library and id pair.
+				if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluBelon, ref evaluBelon))
+				{
+					cacheData.AllBelons.Add(evaluBelon, evaluBelon);
+				}
+
+				evaluBelon.Level = (ushort)belon.Level;
+				evaluBelon.Sort = belon.Sort;
+				evaluBelon.ValueA = belon.ValueA;
+				evaluBelon.ValueB = belon.ValueB;
+				evaluBelon.ValueC = belon.ValueC;
+				evaluBelon.ValueD = belon.ValueD;
+
+				// Add throws on a duplicate key, so the response must not list the same tool
+				// twice.
+				cacheData.OntologyTools.Add(evaluBelon, new OntologyTool(evaluBelon));
+
+				// A missing, zero or negative parent id means a root entry with no parent link.
+				if (belon.ParentId.HasValue && belon.ParentId.Value > 0)
+				{
+					var evaluParentBelon = new CacheBelon(belon.Lib, belon.ParentId.Value);
+
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluParentBelon, ref evaluParentBelon))
+					{
+						cacheData.AllBelons.Add(evaluParentBelon, evaluParentBelon);
+					}
+
+					if (!cacheData.ParentChields.TryGetValue(evaluParentBelon, out var parentChields))
+					{
+						cacheData.ParentChields.Add(evaluParentBelon, parentChields = new HashSet<CacheBelon>());
+					}
+
+					parentChields.Add(evaluBelon);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Requests one level of graph links for every loaded tool and attaches each link to its
+		/// tool by kind.
+		/// </summary>
+		private void FillOntologyToolInstruments(
+			OntologyUmkbCacheData cacheData)
+		{
+			// Tool keys are sent as long ids in string form, built from library and id.
+			var evaluLibIdsStr = new List<string>();
+			foreach (var evaluOntologyTool in cacheData.OntologyTools)
+			{
+				evaluLibIdsStr.Add(Converters.GetLongID(
+					evaluOntologyTool
+					.Key
+					.Lib, evaluOntologyTool.Key.Id)
+					.ToString());
+			}
+
+			var responseDirectGraph = this._umkbApiInterface.Umkb.GetSemantic(
+				new RequestGetSemantic()
+				{
+					Lib = new List<ushort>()
+					{
+						(ushort)913,
+						(ushort)914,
+						(ushort)910,
+						(ushort)911,
+					},
+					Level = new List<ushort>() 
+					{
+						(ushort)1969,
+						(ushort)1972,
+						(ushort)1973,
+						(ushort)1974,
+					    (ushort)1975,
+						(ushort)1976,
+						(ushort)1977,
+						(ushort)1990
+					},
+					LibId = evaluLibIdsStr,
+					Deep = 1,
+					Binarization = 0,
+					Route = 0
+				});
+
+			if (responseDirectGraph.Alert == null)
+			{
+				throw new Exception();
+			}
+
+			if (responseDirectGraph.Alert.Code != "200"
+				&& responseDirectGraph.Alert.Level != "success")
+			{
+				throw new Exception();
+			}
+
+			// Value variations are collected here and applied after the loop, once every format
+			// link has been seen.
+			var variations = new Dictionary<CacheBelon, (CacheBelon BeloId, OntologyTool Seroid)>();
+			foreach (var plex in responseDirectGraph.Graph)
+			{
+				Converters.GetPairID(plex.Id, out var lib, out var id);
+				var cacheBelon = new CacheBelon(lib, id);
+
+				if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, cacheBelon, ref cacheBelon))
+				{
+					cacheData.AllBelons.Add(cacheBelon, cacheBelon);
+				}
+
+				cacheBelon.Level = plex.Level;
+				// A missing sort defaults to zero.
+				cacheBelon.Sort = plex.Sort ?? 0;
+				cacheBelon.ValueA = plex.ValueA;
+				cacheBelon.ValueB = plex.ValueB;
+				cacheBelon.ValueC = plex.ValueC;
+				cacheBelon.ValueD = plex.ValueD;
+
+				CacheBelon parentBelon = null;
+
+				if (plex.ParentId.HasValue && plex.ParentId.Value > 0)
+				{
+					Converters.GetPairID(plex.ParentId.Value, out var parentLib, out var parentId);
+					parentBelon = new CacheBelon(parentLib, parentId);
+
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, parentBelon, ref parentBelon))
+					{
+						cacheData.AllBelons.Add(parentBelon, parentBelon);
+					}
+
+					if (!cacheData.ParentChields.TryGetValue(parentBelon, out var parentChields))
+					{
+						cacheData.ParentChields.Add(parentBelon, parentChields = new HashSet<CacheBelon>());
+					}
+
+					cacheBelon.Parent = parentBelon;
+					parentChields.Add(cacheBelon);
+				}
+
+				// Only types 0 and 2 carry left and right ends; other entries just update their
+				// node and parent.
+				if (plex.Type == 0
+					|| plex.Type == 2)
+				{
+					Converters.GetPairID(plex.IdA, out var leftLib, out var leftId);
+					Converters.GetPairID(plex.IdB, out var rightLib, out var rightId);
+
+					var evaluLeftBelon = new CacheBelon(leftLib, leftId);
+					evaluLeftBelon.Level = plex.LevelA;
+					var evaluRightBelon = new CacheBelon(rightLib, rightId);
+					evaluRightBelon.Level = plex.LevelB;
+
+					// Both ends are indexed by the link's level, so a node can be found from
+					// either side of a link.
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluLeftBelon, ref evaluLeftBelon))
+					{
+						cacheData.AllBelons.Add(evaluLeftBelon, evaluLeftBelon);
+					}
+
+					if (!cacheData.BelonWhenIdA.TryGetValue(evaluLeftBelon, out var idAS))
+					{
+						cacheData.BelonWhenIdA.Add(evaluLeftBelon, idAS = new Dictionary<ushort, HashSet<CacheBelon>>());
+					}
+
+					if (!idAS.TryGetValue(plex.Level, out var idALevelB))
+					{
+						idAS.Add(plex.Level, idALevelB = new HashSet<CacheBelon>());
+					}
+
+					idALevelB.Add(cacheBelon);
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluRightBelon, ref evaluRightBelon))
+					{
+						cacheData.AllBelons.Add(evaluRightBelon, evaluRightBelon);
+					}
+
+					if (!cacheData.BelonWhenIdB.TryGetValue(evaluRightBelon, out var idBS))
+					{
+						cacheData.BelonWhenIdB.Add(evaluRightBelon, idBS = new Dictionary<ushort, HashSet<CacheBelon>>());
+					}
+
+					if (!idBS.TryGetValue(plex.Level, out var idBLevelB))
+					{
+						idBS.Add(plex.Level, idBLevelB = new HashSet<CacheBelon>());
+					}
+
+					idBLevelB.Add(cacheBelon);
+					cacheBelon.IdA = evaluLeftBelon;
+					cacheBelon.IdB = evaluRightBelon;
+
+					// Links are attached only when the left end is a loaded tool; other links stay
+					// indexed but unattached.
+					if (cacheData.OntologyTools.TryGetValue(evaluLeftBelon, out var ontologyTool))
+					{
+						switch (plex.Level)
+						{
+							// не используется
+							case 1970:
+								break;
+							case 1971:
+								break;
+							case 1974:
+
+								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out var innerSeroid))
+								{
+									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+								}
+
+								ontologyTool.Beloid = cacheBelon;
+
+								break;
+							case 1972:
+
+								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
+								{
+									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+								}
+
+								innerSeroid.OntologyTools.Add(ontologyTool);
+								ontologyTool.BaseSeroids.Add(evaluRightBelon, cacheBelon);
+
+								break;
+							case 1973:
+
+								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
+								{
+									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+								}
+
+								ontologyTool.CrucialSeroids.Add(evaluRightBelon, cacheBelon);
+
+								break;
+							case 1975:
+
+								ontologyTool.EdgeTypeEdge = cacheBelon;
+
+								break;
+							case 1976:
+								
+								if (ontologyTool.LeftVertexEdges.ContainsKey(evaluRightBelon))
+								{
+									// A repeated right end skips the rest of this graph entry,
+									// keeping the first link.
+									continue;
+								}
+
+								ontologyTool.LeftVertexEdges.Add(evaluRightBelon, cacheBelon);
+
+								break;
+							case 1977:
+
+								// Right ends in library 911 go to vertex edges; any other library
+								// is a concept edge and is also indexed back to its tool.
+								if (evaluRightBelon.Lib == 911)
+								{
+									if (ontologyTool.RightVertexEdges.ContainsKey(evaluRightBelon))
+									{
+										continue;
+									}
+
+									ontologyTool.RightVertexEdges.Add(evaluRightBelon, cacheBelon);
+								}
+								else
+								{
+									if (!ontologyTool.RightVertexConceptEdges.ContainsKey(evaluRightBelon))
+									{
+										ontologyTool.RightVertexConceptEdges.Add(evaluRightBelon, cacheBelon);
+									}
+
+									if (!cacheData.RightVertexConceptInOntologyTools.TryGetValue(evaluRightBelon, out var innerRightVertexConceptInOntologyTools))
+									{
+										cacheData.RightVertexConceptInOntologyTools.Add(evaluRightBelon, innerRightVertexConceptInOntologyTools = new HashSet<OntologyTool>());
+									}
+
+									innerRightVertexConceptInOntologyTools.Add(ontologyTool);
+								}
+								
+								break;
+
+							case 1990:
+
+								// Links to library 912 ids 536 to 539 set the format of value A to
+								// D from the link's ValueA; other ids are ignored.
+								if (evaluRightBelon.Lib == 912)
+								{
+									switch (evaluRightBelon.Id)
+									{
+										case 536:
+											if (cacheBelon.ValueA.HasValue)
+												ontologyTool.ValueA.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+											break;
+										case 537:
+											if (cacheBelon.ValueA.HasValue)
+												ontologyTool.ValueB.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+											break;
+										case 538:
+											if (cacheBelon.ValueA.HasValue)
+												ontologyTool.ValueC.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+											break;
+										case 539:
+											if (cacheBelon.ValueA.HasValue)
+												ontologyTool.ValueD.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+											break;
+										default:
+											break;
+									}
+								}
+								else
+								{
+									// A variation without a parent cannot be matched to a value
+									// slot, so it is dropped.
+									if (parentBelon == null)
+									{
+										continue;
+									}
+
+									// Add throws if the same variation link appears twice.
+									variations.Add(cacheBelon, (parentBelon, ontologyTool));		
+								}
+
+								break;
+
+							case 1969:
+
+								if (!ontologyTool.AccessContextEdges.ContainsKey(evaluRightBelon))
+								{
+									ontologyTool.AccessContextEdges.Add(evaluRightBelon, cacheBelon);
+								}
+
+								if (!cacheData.AccessContextOntologyTools.TryGetValue(evaluRightBelon, out var innerAccessContextOntologyTools))
+								{
+									cacheData.AccessContextOntologyTools.Add(evaluRightBelon, innerAccessContextOntologyTools = new HashSet<OntologyTool>());
+								}
+
+								innerAccessContextOntologyTools.Add(ontologyTool);
+								break;
+
+							default:
+								break;
+						}	
+					}
+				}
+			}
+
+			foreach (var variation in variations)
+			{
+				// The parent's right end id picks the value slot, matching the 536 to 539 format
+				// mapping above.
+				switch (variation.Value.BeloId.IdB.Id)
+				{
+					case 536:
+						// The variation's ValueD and ValueB are passed as the default value;
+						// ValueB is also the variation key and ValueC its extra data.
+						variation.Value.Seroid.ValueA.TrySetDefaultValue(
+							variation.Key.ValueD, 
+							variation.Key.ValueB);
+						variation.Value.Seroid.ValueA.TryAddVariation(
+							variation.Key.ValueB, 
+							variation.Key, 
+							variation.Key.ValueC);
+						break;
+					case 537:
+						variation.Value.Seroid.ValueB.TrySetDefaultValue(
+							variation.Key.ValueD,
+							variation.Key.ValueB);
+						variation.Value.Seroid.ValueB.TryAddVariation(
+							variation.Key.ValueB,
+							variation.Key,
+							variation.Key.ValueC);
+						break;
+					case 538:
+						variation.Value.Seroid.ValueC.TrySetDefaultValue(
+							variation.Key.ValueD,
+							variation.Key.ValueB);
+						variation.Value.Seroid.ValueC.TryAddVariation(
+							variation.Key.ValueB,
+							variation.Key,
+							variation.Key.ValueC);
+						break;
+					case 539:
+						variation.Value.Seroid.ValueD.TrySetDefaultValue(
+							variation.Key.ValueD,
+							variation.Key.ValueB);
+						variation.Value.Seroid.ValueD.TryAddVariation(
+							variation.Key.ValueB,
+							variation.Key,
+							variation.Key.ValueC);
+						break;
+					default:
+						break;
+				}
+			}
+		}
+
+		private void FillOntologyToolDatas(
+			OntologyUmkbCacheData cacheData)
+        {
+			// Runs after all links are attached, since it reads each tool's edge type.
+			foreach (var ontologyTool in cacheData.OntologyTools)
+			{
+				ontologyTool.Value.FillSemanticDirectionDataByEdgeType();
+			}
+		}
+	}
+}
