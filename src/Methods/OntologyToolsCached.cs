@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UMKBCoreAPI.Interfaces;
 using UMKBCoreAPI.Models;
 using UMKBCoreAPI.Models.Api.Responses;
-using UMKBCoreAPI.Options.Interfaces;
 
 namespace OntologyUmkb.Methods
 {

@@ -5,6 +5,7 @@ namespace OntologyUmkb.Models.Enums
     /// </summary>
     public enum FormatField : int
     {
+        Undefined = 0,
         RangeValue = 1,
         ValueDot = 2,
         Percent = 3,
