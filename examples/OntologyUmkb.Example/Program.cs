@@ -20,14 +20,12 @@ namespace OntologyUmkb.Example
     /// </summary>
     internal static class Program
     {
-        static uint nextLinkId = 1;
-
         static long Link(InMemoryUmkbApi api, ushort level, uint tool, ushort lib, uint id,
             double? valueA = null, double? valueB = null, double? valueD = null, long? parentId = null)
         {
             var plex = new Plex()
             {
-                Id = Converters.GetLongID(914, nextLinkId++),
+                Id = Converters.GetLongID(914, (uint)api.Graph.Count + 1),
                 ParentId = parentId,
                 Type = 0,
                 IdA = Converters.GetLongID(913, tool),

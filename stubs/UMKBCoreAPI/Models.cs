@@ -61,8 +61,6 @@ namespace UMKBCoreAPI.Models.Api.Responses
 
 namespace UMKBCoreAPI.Models.Api.Responses.Umkb
 {
-    using UMKBCoreAPI.Models.Api.Responses;
-
     /// <summary>
     /// An entry of a lib.
     /// </summary>
