@@ -27,7 +27,6 @@ namespace OntologyUmkb.Example
             {
                 Id = Converters.GetLongID(914, (uint)api.Graph.Count + 1),
                 ParentId = parentId,
-                Type = 0,
                 IdA = Converters.GetLongID(913, tool),
                 IdB = Converters.GetLongID(lib, id),
                 Level = level,
