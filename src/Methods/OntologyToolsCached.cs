@@ -196,7 +196,7 @@ namespace OntologyUmkb.Methods
             }
 
             // A context given twice in the request makes Add throw.
-            var result = new Dictionary<ILibId, List<ILibId>>();
+            var result = new Dictionary<ILibId, List<ILibId>>(Common.Consts.ILibIdEqualityComparer);
 
             foreach (var context in request.Contexts)
             {

@@ -83,7 +83,7 @@ namespace OntologyUmkb.Tests
 
             var response = tools.GetOntologyToolsByContext(new RequestOntologyToolsByContext() { Contexts = new List<ILibId>() { known, unknown } });
 
-            Assert.Equal("913:1", Ids(response.Result[known]));
+            Assert.Equal("913:1", Ids(response.Result[new UmkbId(77, 30)]));
             Assert.Empty(response.Result[unknown]);
         }
 
@@ -99,7 +99,7 @@ namespace OntologyUmkb.Tests
                 ConceptTypeVariations = new List<ConceptABCDTypeVariation>() { slotA, slotB }
             });
 
-            Assert.Equal("913:1,913:2", Ids(response.Result[slotA]));
+            Assert.Equal("913:1,913:2", Ids(response.Result[new ConceptABCDTypeVariation(new UmkbId(77, 40), ValueABCDType.A)]));
             Assert.Empty(response.Result[slotB]);
         }
 

@@ -161,6 +161,13 @@ namespace OntologyUmkb.Models.Cache.Decorators
             return belon.GetHashCode();
         }
         /// <summary>
+        /// Wrappers of equal belons are equal, in line with GetHashCode.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is OntologyTool other && belon.Equals(other.belon);
+        }
+        /// <summary>
         /// Prints the same text as the wrapped belon.
         /// </summary>
         public override string ToString()

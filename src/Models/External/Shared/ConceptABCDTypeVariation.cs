@@ -30,8 +30,8 @@ namespace OntologyUmkb.Models.External.Shared
         /// <inheritdoc/>
         public override int GetHashCode()
         {
-            // Hashing the same two fields keeps equal values in the same bucket.
-            return HashCode.Combine(concept, type);
+            // Hashing the concept's Lib and Id, not the instance, keeps equal values in the same bucket.
+            return HashCode.Combine(concept?.Lib, concept?.Id, type);
         }
 
         /// <inheritdoc/>
@@ -47,10 +47,9 @@ namespace OntologyUmkb.Models.External.Shared
         /// <inheritdoc/>
         public bool Equals(ConceptABCDTypeVariation other)
         {
-            // Concepts match only when both fields hold the same instance, so two distinct objects
-            // with equal Lib and Id are different keys; two default values, with null concepts,
-            // are equal.
-            return ReferenceEquals(concept, other.concept) && type == other.type;
+            // Concepts match by Lib and Id, so two distinct objects with equal Lib and Id are the
+            // same key; two default values, with null concepts, are equal.
+            return Common.Consts.ILibIdEqualityComparer.Equals(concept, other.concept) && type == other.type;
         }
 
         /// <inheritdoc/>
