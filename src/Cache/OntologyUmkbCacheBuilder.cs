@@ -42,7 +42,7 @@ namespace OntologyUmkb.Cache
 			var response = this._umkbApiInterface.Umkb.GetBelList(
 				new RequestGetBelList()
 				{
-					Lib = (ushort)913,
+					Lib = Consts.Lib_OntologyTools,
 				});
 
 			if (response.Alert == null)
@@ -123,21 +123,21 @@ namespace OntologyUmkb.Cache
 				{
 					Lib = new List<ushort>()
 					{
-						(ushort)913,
-						(ushort)914,
-						(ushort)910,
-						(ushort)911,
+						Consts.Lib_OntologyTools,
+						Consts.Lib_OntoLink,
+						Consts.Lib_Libs,
+						Consts.Lib_Levels,
 					},
 					Level = new List<ushort>() 
 					{
-						(ushort)1969,
-						(ushort)1972,
-						(ushort)1973,
-						(ushort)1974,
-					    (ushort)1975,
-						(ushort)1976,
-						(ushort)1977,
-						(ushort)1990
+						Consts.Level_AccessContext,
+						Consts.Level_BaseSeroid,
+						Consts.Level_CrucialSeroid,
+						Consts.Level_Beloid,
+					    Consts.Level_EdgeType,
+						Consts.Level_LeftVertex,
+						Consts.Level_RightVertex,
+						Consts.Level_ValueABCD
 					},
 					LibId = evaluLibIdsStr,
 					Deep = 1,
@@ -259,7 +259,7 @@ namespace OntologyUmkb.Cache
 								break;
 							case 1971:
 								break;
-							case 1974:
+							case Consts.Level_Beloid:
 
 								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out var innerSeroid))
 								{
@@ -269,7 +269,7 @@ namespace OntologyUmkb.Cache
 								ontologyTool.Beloid = cacheBelon;
 
 								break;
-							case 1972:
+							case Consts.Level_BaseSeroid:
 
 								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
 								{
@@ -280,7 +280,7 @@ namespace OntologyUmkb.Cache
 								ontologyTool.BaseSeroids.Add(evaluRightBelon, cacheBelon);
 
 								break;
-							case 1973:
+							case Consts.Level_CrucialSeroid:
 
 								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
 								{
@@ -290,12 +290,12 @@ namespace OntologyUmkb.Cache
 								ontologyTool.CrucialSeroids.Add(evaluRightBelon, cacheBelon);
 
 								break;
-							case 1975:
+							case Consts.Level_EdgeType:
 
 								ontologyTool.EdgeTypeEdge = cacheBelon;
 
 								break;
-							case 1976:
+							case Consts.Level_LeftVertex:
 								
 								if (ontologyTool.LeftVertexEdges.ContainsKey(evaluRightBelon))
 								{
@@ -307,11 +307,11 @@ namespace OntologyUmkb.Cache
 								ontologyTool.LeftVertexEdges.Add(evaluRightBelon, cacheBelon);
 
 								break;
-							case 1977:
+							case Consts.Level_RightVertex:
 
 								// Right ends in library 911 go to vertex edges; any other library
 								// is a concept edge and is also indexed back to its tool.
-								if (evaluRightBelon.Lib == 911)
+								if (evaluRightBelon.Lib == Consts.Lib_Levels)
 								{
 									if (ontologyTool.RightVertexEdges.ContainsKey(evaluRightBelon))
 									{
@@ -337,29 +337,29 @@ namespace OntologyUmkb.Cache
 								
 								break;
 
-							case 1990:
+							case Consts.Level_ValueABCD:
 
 								// Links to library 912 ids 536 to 539 set the format of value A to
 								// D from the link's ValueA; other ids are ignored.
-								if (evaluRightBelon.Lib == 912)
+								if (evaluRightBelon.Lib == Consts.Lib_Fields)
 								{
 									switch (evaluRightBelon.Id)
 									{
-										case 536:
+										case Consts.Field_ValueA:
 											if (cacheBelon.ValueA.HasValue)
-												ontologyTool.ValueA.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+												ontologyTool.ValueA.FormatField = (FormatField)cacheBelon.ValueA.Value;
 											break;
-										case 537:
+										case Consts.Field_ValueB:
 											if (cacheBelon.ValueA.HasValue)
-												ontologyTool.ValueB.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+												ontologyTool.ValueB.FormatField = (FormatField)cacheBelon.ValueA.Value;
 											break;
-										case 538:
+										case Consts.Field_ValueC:
 											if (cacheBelon.ValueA.HasValue)
-												ontologyTool.ValueC.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+												ontologyTool.ValueC.FormatField = (FormatField)cacheBelon.ValueA.Value;
 											break;
-										case 539:
+										case Consts.Field_ValueD:
 											if (cacheBelon.ValueA.HasValue)
-												ontologyTool.ValueD.FormatField = (FormatField)(int)cacheBelon.ValueA.Value;
+												ontologyTool.ValueD.FormatField = (FormatField)cacheBelon.ValueA.Value;
 											break;
 										default:
 											break;
@@ -380,7 +380,7 @@ namespace OntologyUmkb.Cache
 
 								break;
 
-							case 1969:
+							case Consts.Level_AccessContext:
 
 								if (!ontologyTool.AccessContextEdges.ContainsKey(evaluRightBelon))
 								{
@@ -408,7 +408,7 @@ namespace OntologyUmkb.Cache
 				// mapping above.
 				switch (variation.Value.BeloId.IdB.Id)
 				{
-					case 536:
+					case Consts.Field_ValueA:
 						// The variation's ValueD and ValueB are passed as the default value;
 						// ValueB is also the variation key and ValueC its extra data.
 						variation.Value.Seroid.ValueA.TrySetDefaultValue(
@@ -419,7 +419,7 @@ namespace OntologyUmkb.Cache
 							variation.Key, 
 							variation.Key.ValueC);
 						break;
-					case 537:
+					case Consts.Field_ValueB:
 						variation.Value.Seroid.ValueB.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
@@ -428,7 +428,7 @@ namespace OntologyUmkb.Cache
 							variation.Key,
 							variation.Key.ValueC);
 						break;
-					case 538:
+					case Consts.Field_ValueC:
 						variation.Value.Seroid.ValueC.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
@@ -437,7 +437,7 @@ namespace OntologyUmkb.Cache
 							variation.Key,
 							variation.Key.ValueC);
 						break;
-					case 539:
+					case Consts.Field_ValueD:
 						variation.Value.Seroid.ValueD.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
