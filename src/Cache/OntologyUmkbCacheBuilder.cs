@@ -60,42 +60,42 @@ namespace OntologyUmkb.Cache
 
 			foreach (var belon in response.Result)
 			{
-				var evaluBelon = new CacheBelon(belon.Lib, belon.Id);
+				var cacheBelon = new CacheBelon(belon.Lib, belon.Id);
 
 				// Reuses an existing instance from AllBelons so every index shares one object per
 				// library and id pair.
-				if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluBelon, ref evaluBelon))
+				if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, cacheBelon, ref cacheBelon))
 				{
-					cacheData.AllBelons.Add(evaluBelon, evaluBelon);
+					cacheData.AllBelons.Add(cacheBelon, cacheBelon);
 				}
 
-				evaluBelon.Level = (ushort)belon.Level;
-				evaluBelon.Sort = belon.Sort;
-				evaluBelon.ValueA = belon.ValueA;
-				evaluBelon.ValueB = belon.ValueB;
-				evaluBelon.ValueC = belon.ValueC;
-				evaluBelon.ValueD = belon.ValueD;
+				cacheBelon.Level = (ushort)belon.Level;
+				cacheBelon.Sort = belon.Sort;
+				cacheBelon.ValueA = belon.ValueA;
+				cacheBelon.ValueB = belon.ValueB;
+				cacheBelon.ValueC = belon.ValueC;
+				cacheBelon.ValueD = belon.ValueD;
 
 				// Add throws on a duplicate key, so the response must not list the same tool
 				// twice.
-				cacheData.OntologyTools.Add(evaluBelon, new OntologyTool(evaluBelon));
+				cacheData.OntologyTools.Add(cacheBelon, new OntologyTool(cacheBelon));
 
 				// A missing, zero or negative parent id means a root entry with no parent link.
 				if (belon.ParentId.HasValue && belon.ParentId.Value > 0)
 				{
-					var evaluParentBelon = new CacheBelon(belon.Lib, belon.ParentId.Value);
+					var parentBelon = new CacheBelon(belon.Lib, belon.ParentId.Value);
 
-					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluParentBelon, ref evaluParentBelon))
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, parentBelon, ref parentBelon))
 					{
-						cacheData.AllBelons.Add(evaluParentBelon, evaluParentBelon);
+						cacheData.AllBelons.Add(parentBelon, parentBelon);
 					}
 
-					if (!cacheData.ParentChields.TryGetValue(evaluParentBelon, out var parentChields))
+					if (!cacheData.ParentChields.TryGetValue(parentBelon, out var parentChields))
 					{
-						cacheData.ParentChields.Add(evaluParentBelon, parentChields = new HashSet<CacheBelon>());
+						cacheData.ParentChields.Add(parentBelon, parentChields = new HashSet<CacheBelon>());
 					}
 
-					parentChields.Add(evaluBelon);
+					parentChields.Add(cacheBelon);
 				}
 			}
 		}
@@ -108,13 +108,13 @@ namespace OntologyUmkb.Cache
 			OntologyUmkbCacheData cacheData)
 		{
 			// Tool keys are sent as long ids in string form, built from library and id.
-			var evaluLibIdsStr = new List<string>();
-			foreach (var evaluOntologyTool in cacheData.OntologyTools)
+			var libIdsStr = new List<string>();
+			foreach (var ontologyTool in cacheData.OntologyTools)
 			{
-				evaluLibIdsStr.Add(Converters.GetLongID(
-					evaluOntologyTool
+				libIdsStr.Add(Converters.GetLongID(
+					ontologyTool
 					.Key
-					.Lib, evaluOntologyTool.Key.Id)
+					.Lib, ontologyTool.Key.Id)
 					.ToString());
 			}
 
@@ -139,7 +139,7 @@ namespace OntologyUmkb.Cache
 						Consts.Level_RightVertex,
 						Consts.Level_ValueABCD
 					},
-					LibId = evaluLibIdsStr,
+					LibId = libIdsStr,
 					Deep = 1,
 					Binarization = 0,
 					Route = 0
@@ -158,7 +158,7 @@ namespace OntologyUmkb.Cache
 
 			// Value variations are collected here and applied after the loop, once every format
 			// link has been seen.
-			var variations = new Dictionary<CacheBelon, (CacheBelon BeloId, OntologyTool Seroid)>();
+			var variations = new Dictionary<CacheBelon, (CacheBelon ParentBelon, OntologyTool OntologyTool)>();
 			foreach (var plex in responseDirectGraph.Graph)
 			{
 				Converters.GetPairID(plex.Id, out var lib, out var id);
@@ -206,51 +206,51 @@ namespace OntologyUmkb.Cache
 					Converters.GetPairID(plex.IdA, out var leftLib, out var leftId);
 					Converters.GetPairID(plex.IdB, out var rightLib, out var rightId);
 
-					var evaluLeftBelon = new CacheBelon(leftLib, leftId);
-					evaluLeftBelon.Level = plex.LevelA;
-					var evaluRightBelon = new CacheBelon(rightLib, rightId);
-					evaluRightBelon.Level = plex.LevelB;
+					var leftBelon = new CacheBelon(leftLib, leftId);
+					leftBelon.Level = plex.LevelA;
+					var rightBelon = new CacheBelon(rightLib, rightId);
+					rightBelon.Level = plex.LevelB;
 
 					// Both ends are indexed by the link's level, so a node can be found from
 					// either side of a link.
-					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluLeftBelon, ref evaluLeftBelon))
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, leftBelon, ref leftBelon))
 					{
-						cacheData.AllBelons.Add(evaluLeftBelon, evaluLeftBelon);
+						cacheData.AllBelons.Add(leftBelon, leftBelon);
 					}
 
-					if (!cacheData.BelonWhenIdA.TryGetValue(evaluLeftBelon, out var idAS))
+					if (!cacheData.BelonWhenIdA.TryGetValue(leftBelon, out var idAS))
 					{
-						cacheData.BelonWhenIdA.Add(evaluLeftBelon, idAS = new Dictionary<ushort, HashSet<CacheBelon>>());
+						cacheData.BelonWhenIdA.Add(leftBelon, idAS = new Dictionary<ushort, HashSet<CacheBelon>>());
 					}
 
-					if (!idAS.TryGetValue(plex.Level, out var idALevelB))
+					if (!idAS.TryGetValue(plex.Level, out var idALevelLinks))
 					{
-						idAS.Add(plex.Level, idALevelB = new HashSet<CacheBelon>());
+						idAS.Add(plex.Level, idALevelLinks = new HashSet<CacheBelon>());
 					}
 
-					idALevelB.Add(cacheBelon);
-					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, evaluRightBelon, ref evaluRightBelon))
+					idALevelLinks.Add(cacheBelon);
+					if (!CollectionCommon.TryGetValue<ILibId, CacheBelon>(cacheData.AllBelons, rightBelon, ref rightBelon))
 					{
-						cacheData.AllBelons.Add(evaluRightBelon, evaluRightBelon);
+						cacheData.AllBelons.Add(rightBelon, rightBelon);
 					}
 
-					if (!cacheData.BelonWhenIdB.TryGetValue(evaluRightBelon, out var idBS))
+					if (!cacheData.BelonWhenIdB.TryGetValue(rightBelon, out var idBS))
 					{
-						cacheData.BelonWhenIdB.Add(evaluRightBelon, idBS = new Dictionary<ushort, HashSet<CacheBelon>>());
+						cacheData.BelonWhenIdB.Add(rightBelon, idBS = new Dictionary<ushort, HashSet<CacheBelon>>());
 					}
 
-					if (!idBS.TryGetValue(plex.Level, out var idBLevelB))
+					if (!idBS.TryGetValue(plex.Level, out var idBLevelLinks))
 					{
-						idBS.Add(plex.Level, idBLevelB = new HashSet<CacheBelon>());
+						idBS.Add(plex.Level, idBLevelLinks = new HashSet<CacheBelon>());
 					}
 
-					idBLevelB.Add(cacheBelon);
-					cacheBelon.IdA = evaluLeftBelon;
-					cacheBelon.IdB = evaluRightBelon;
+					idBLevelLinks.Add(cacheBelon);
+					cacheBelon.IdA = leftBelon;
+					cacheBelon.IdB = rightBelon;
 
 					// Links are attached only when the left end is a loaded tool; other links stay
 					// indexed but unattached.
-					if (cacheData.OntologyTools.TryGetValue(evaluLeftBelon, out var ontologyTool))
+					if (cacheData.OntologyTools.TryGetValue(leftBelon, out var ontologyTool))
 					{
 						switch (plex.Level)
 						{
@@ -261,9 +261,9 @@ namespace OntologyUmkb.Cache
 								break;
 							case Consts.Level_Beloid:
 
-								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out var innerSeroid))
+								if (!cacheData.Seroids.TryGetValue(rightBelon, out var innerSeroid))
 								{
-									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+									cacheData.Seroids.Add(rightBelon, innerSeroid = new Seroid(rightBelon));
 								}
 
 								ontologyTool.Beloid = cacheBelon;
@@ -271,23 +271,23 @@ namespace OntologyUmkb.Cache
 								break;
 							case Consts.Level_BaseSeroid:
 
-								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
+								if (!cacheData.Seroids.TryGetValue(rightBelon, out innerSeroid))
 								{
-									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+									cacheData.Seroids.Add(rightBelon, innerSeroid = new Seroid(rightBelon));
 								}
 
 								innerSeroid.OntologyTools.Add(ontologyTool);
-								ontologyTool.BaseSeroids.Add(evaluRightBelon, cacheBelon);
+								ontologyTool.BaseSeroids.Add(rightBelon, cacheBelon);
 
 								break;
 							case Consts.Level_CrucialSeroid:
 
-								if (!cacheData.Seroids.TryGetValue(evaluRightBelon, out innerSeroid))
+								if (!cacheData.Seroids.TryGetValue(rightBelon, out innerSeroid))
 								{
-									cacheData.Seroids.Add(evaluRightBelon, innerSeroid = new Seroid(evaluRightBelon));
+									cacheData.Seroids.Add(rightBelon, innerSeroid = new Seroid(rightBelon));
 								}
 
-								ontologyTool.CrucialSeroids.Add(evaluRightBelon, cacheBelon);
+								ontologyTool.CrucialSeroids.Add(rightBelon, cacheBelon);
 
 								break;
 							case Consts.Level_EdgeType:
@@ -297,39 +297,39 @@ namespace OntologyUmkb.Cache
 								break;
 							case Consts.Level_LeftVertex:
 								
-								if (ontologyTool.LeftVertexEdges.ContainsKey(evaluRightBelon))
+								if (ontologyTool.LeftVertexEdges.ContainsKey(rightBelon))
 								{
 									// A repeated right end skips the rest of this graph entry,
 									// keeping the first link.
 									continue;
 								}
 
-								ontologyTool.LeftVertexEdges.Add(evaluRightBelon, cacheBelon);
+								ontologyTool.LeftVertexEdges.Add(rightBelon, cacheBelon);
 
 								break;
 							case Consts.Level_RightVertex:
 
 								// Right ends in library 911 go to vertex edges; any other library
 								// is a concept edge and is also indexed back to its tool.
-								if (evaluRightBelon.Lib == Consts.Lib_Levels)
+								if (rightBelon.Lib == Consts.Lib_Levels)
 								{
-									if (ontologyTool.RightVertexEdges.ContainsKey(evaluRightBelon))
+									if (ontologyTool.RightVertexEdges.ContainsKey(rightBelon))
 									{
 										continue;
 									}
 
-									ontologyTool.RightVertexEdges.Add(evaluRightBelon, cacheBelon);
+									ontologyTool.RightVertexEdges.Add(rightBelon, cacheBelon);
 								}
 								else
 								{
-									if (!ontologyTool.RightVertexConceptEdges.ContainsKey(evaluRightBelon))
+									if (!ontologyTool.RightVertexConceptEdges.ContainsKey(rightBelon))
 									{
-										ontologyTool.RightVertexConceptEdges.Add(evaluRightBelon, cacheBelon);
+										ontologyTool.RightVertexConceptEdges.Add(rightBelon, cacheBelon);
 									}
 
-									if (!cacheData.RightVertexConceptInOntologyTools.TryGetValue(evaluRightBelon, out var innerRightVertexConceptInOntologyTools))
+									if (!cacheData.RightVertexConceptInOntologyTools.TryGetValue(rightBelon, out var innerRightVertexConceptInOntologyTools))
 									{
-										cacheData.RightVertexConceptInOntologyTools.Add(evaluRightBelon, innerRightVertexConceptInOntologyTools = new HashSet<OntologyTool>());
+										cacheData.RightVertexConceptInOntologyTools.Add(rightBelon, innerRightVertexConceptInOntologyTools = new HashSet<OntologyTool>());
 									}
 
 									innerRightVertexConceptInOntologyTools.Add(ontologyTool);
@@ -341,9 +341,9 @@ namespace OntologyUmkb.Cache
 
 								// Links to library 912 ids 536 to 539 set the format of value A to
 								// D from the link's ValueA; other ids are ignored.
-								if (evaluRightBelon.Lib == Consts.Lib_Fields)
+								if (rightBelon.Lib == Consts.Lib_Fields)
 								{
-									switch (evaluRightBelon.Id)
+									switch (rightBelon.Id)
 									{
 										case Consts.Field_ValueA:
 											if (cacheBelon.ValueA.HasValue)
@@ -382,14 +382,14 @@ namespace OntologyUmkb.Cache
 
 							case Consts.Level_AccessContext:
 
-								if (!ontologyTool.AccessContextEdges.ContainsKey(evaluRightBelon))
+								if (!ontologyTool.AccessContextEdges.ContainsKey(rightBelon))
 								{
-									ontologyTool.AccessContextEdges.Add(evaluRightBelon, cacheBelon);
+									ontologyTool.AccessContextEdges.Add(rightBelon, cacheBelon);
 								}
 
-								if (!cacheData.AccessContextOntologyTools.TryGetValue(evaluRightBelon, out var innerAccessContextOntologyTools))
+								if (!cacheData.AccessContextOntologyTools.TryGetValue(rightBelon, out var innerAccessContextOntologyTools))
 								{
-									cacheData.AccessContextOntologyTools.Add(evaluRightBelon, innerAccessContextOntologyTools = new HashSet<OntologyTool>());
+									cacheData.AccessContextOntologyTools.Add(rightBelon, innerAccessContextOntologyTools = new HashSet<OntologyTool>());
 								}
 
 								innerAccessContextOntologyTools.Add(ontologyTool);
@@ -406,42 +406,42 @@ namespace OntologyUmkb.Cache
 			{
 				// The parent's right end id picks the value slot, matching the 536 to 539 format
 				// mapping above.
-				switch (variation.Value.BeloId.IdB.Id)
+				switch (variation.Value.ParentBelon.IdB.Id)
 				{
 					case Consts.Field_ValueA:
 						// The variation's ValueD and ValueB are passed as the default value;
 						// ValueB is also the variation key and ValueC its extra data.
-						variation.Value.Seroid.ValueA.TrySetDefaultValue(
+						variation.Value.OntologyTool.ValueA.TrySetDefaultValue(
 							variation.Key.ValueD, 
 							variation.Key.ValueB);
-						variation.Value.Seroid.ValueA.TryAddVariation(
+						variation.Value.OntologyTool.ValueA.TryAddVariation(
 							variation.Key.ValueB, 
 							variation.Key, 
 							variation.Key.ValueC);
 						break;
 					case Consts.Field_ValueB:
-						variation.Value.Seroid.ValueB.TrySetDefaultValue(
+						variation.Value.OntologyTool.ValueB.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
-						variation.Value.Seroid.ValueB.TryAddVariation(
+						variation.Value.OntologyTool.ValueB.TryAddVariation(
 							variation.Key.ValueB,
 							variation.Key,
 							variation.Key.ValueC);
 						break;
 					case Consts.Field_ValueC:
-						variation.Value.Seroid.ValueC.TrySetDefaultValue(
+						variation.Value.OntologyTool.ValueC.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
-						variation.Value.Seroid.ValueC.TryAddVariation(
+						variation.Value.OntologyTool.ValueC.TryAddVariation(
 							variation.Key.ValueB,
 							variation.Key,
 							variation.Key.ValueC);
 						break;
 					case Consts.Field_ValueD:
-						variation.Value.Seroid.ValueD.TrySetDefaultValue(
+						variation.Value.OntologyTool.ValueD.TrySetDefaultValue(
 							variation.Key.ValueD,
 							variation.Key.ValueB);
-						variation.Value.Seroid.ValueD.TryAddVariation(
+						variation.Value.OntologyTool.ValueD.TryAddVariation(
 							variation.Key.ValueB,
 							variation.Key,
 							variation.Key.ValueC);
