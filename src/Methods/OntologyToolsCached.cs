@@ -155,13 +155,13 @@ namespace OntologyUmkb.Methods
                         {
                             case Models.Enums.EdgeDirection.BaseToCrucial:
                             case Models.Enums.EdgeDirection.BothDirection:
-                                if (ontologyTool.FromSerons.TryGetValue(levelId, out var id))
+                                if (ontologyTool.FromSerons.TryGetValue(levelId, out _))
                                 {
                                     list.Add(ontologyTool.Belon);
                                 }
                                 break;
                             case Models.Enums.EdgeDirection.CrucialToBase:
-                                if (ontologyTool.ToSerons.TryGetValue(levelId, out id))
+                                if (ontologyTool.ToSerons.TryGetValue(levelId, out _))
                                 {
                                     list.Add(ontologyTool.Belon);
                                 }
@@ -246,19 +246,19 @@ namespace OntologyUmkb.Methods
                 // Only value-ABCD level edges pointing at the concept are scanned; the parent
                 // edge's field tells which slot A to D the value belongs to.
                 if (_cacheManager.CacheData.BelonWhenIdB.TryGetValue(concept.Concept, out var idB) &&//Получили массив со связками И данные того что искали есть
-                    idB.TryGetValue(Common.Consts.Level_ValueABCD, out var valueABCCollection))//Получили коллекцию с нужным уровнем
+                    idB.TryGetValue(Common.Consts.Level_ValueABCD, out var valueABCDCollection))//Получили коллекцию с нужным уровнем
                 {
                     // A type outside A to D matches no case and leaves the list empty.
                     switch (concept.Type)
                     {
                         case Models.Enums.ValueABCDType.A:
-                            foreach (var belon in valueABCCollection)//Перебираем коллекцию с уровнем
+                            foreach (var belon in valueABCDCollection)//Перебираем коллекцию с уровнем
                             {
                                 // The parent must be in the cache and point to the field for slot
                                 // A, and the edge must start at an ontology tool that is itself
                                 // cached.
-                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var CacheBelon) &&//Если родитель существует, берем его данные
-                                    CacheBelon.IdB.Id == Common.Consts.Field_ValueA && //И смотрим что родитель имеет нужную связку с полем А
+                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var parentBelon) &&//Если родитель существует, берем его данные
+                                    parentBelon.IdB.Id == Common.Consts.Field_ValueA && //И смотрим что родитель имеет нужную связку с полем А
                                     belon.IdA.Lib == Common.Consts.Lib_OntologyTools && //И ассоциация принадлежит либе инструментов онтологий
                                     _cacheManager.CacheData.OntologyTools.TryGetValue(belon.IdA, out var ontologyToolCache))//И мы берем данные из кеша (проверяем есть ли ассоциация в нашем кэше)
                                 {
@@ -267,10 +267,10 @@ namespace OntologyUmkb.Methods
                             }
                             break;
                         case Models.Enums.ValueABCDType.B:
-                            foreach (var belon in valueABCCollection)
+                            foreach (var belon in valueABCDCollection)
                             {
-                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var CacheBelon) &&
-                                    CacheBelon.IdB.Id == Common.Consts.Field_ValueB &&
+                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var parentBelon) &&
+                                    parentBelon.IdB.Id == Common.Consts.Field_ValueB &&
                                     belon.IdA.Lib == Common.Consts.Lib_OntologyTools &&
                                     _cacheManager.CacheData.OntologyTools.TryGetValue(belon.IdA, out var ontologyToolCache))
                                 {
@@ -279,10 +279,10 @@ namespace OntologyUmkb.Methods
                             }
                             break;
                         case Models.Enums.ValueABCDType.C:
-                            foreach (var belon in valueABCCollection)
+                            foreach (var belon in valueABCDCollection)
                             {
-                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var CacheBelon) &&
-                                    CacheBelon.IdB.Id == Common.Consts.Field_ValueC &&
+                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var parentBelon) &&
+                                    parentBelon.IdB.Id == Common.Consts.Field_ValueC &&
                                     belon.IdA.Lib == Common.Consts.Lib_OntologyTools &&
                                     _cacheManager.CacheData.OntologyTools.TryGetValue(belon.IdA, out var ontologyToolCache))
                                 {
@@ -291,10 +291,10 @@ namespace OntologyUmkb.Methods
                             }
                             break;
                         case Models.Enums.ValueABCDType.D:
-                            foreach (var belon in valueABCCollection)
+                            foreach (var belon in valueABCDCollection)
                             {
-                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var CacheBelon) &&
-                                    CacheBelon.IdB.Id == Common.Consts.Field_ValueD &&
+                                if (belon.Parent != null && _cacheManager.CacheData.AllBelons.TryGetValue(belon.Parent, out var parentBelon) &&
+                                    parentBelon.IdB.Id == Common.Consts.Field_ValueD &&
                                     belon.IdA.Lib == Common.Consts.Lib_OntologyTools &&
                                     _cacheManager.CacheData.OntologyTools.TryGetValue(belon.IdA, out var ontologyToolCache))
                                 {
